@@ -123,6 +123,11 @@ public class BallBouncer : MonoBehaviour {
 
             }
         }
+        if (collision.gameObject.CompareTag("Dasher") || collision.gameObject.CompareTag("RedDasher") || collision.gameObject.CompareTag("BlueDasher")) {
+            if (logicScript.DupliDasherState == MotionSceneManager.DuplicateDasherState.OnOtherDashers) {
+                Instantiate(gameObject, Vector2.zero, Quaternion.identity);
+            }
+        }
         if (collision.gameObject.CompareTag("Slayer")) {
             Destroy(gameObject);
         }

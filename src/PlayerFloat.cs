@@ -16,7 +16,7 @@ public class PlayerFloat : MonoBehaviour
     public GameObject path;
     public GameObject PlayerFloatt;
 
-    public colorSwitch colorVarient = colorSwitch.progressive;
+    public colorSwitch colorVarient = colorSwitch.gradient;
     public LaunchDirection launchDirection = LaunchDirection.up;
     public Vector3 persoDirection = new Vector3(0, 0, 0);
     private SpriteRenderer squareRend;
@@ -99,7 +99,7 @@ public class PlayerFloat : MonoBehaviour
             Instantiate(path,new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, 2f),Quaternion.identity);
         }
 
-        if (colorVarient == colorSwitch.progressive ) {
+        if (colorVarient == colorSwitch.gradient ) {
             // Colour eases toward the current target; when colorT passes 0.9, the next ColorMap
             // entry becomes the target, wrapping at the end. An empty ColorMap throws here.
             squareRend.color = Color.Lerp(squareRend.color, ColorMap[colorIndex],  floatRange*Time.deltaTime);

@@ -254,6 +254,9 @@ private void OnCollisionEnter2D(Collision2D collision) {
             // hit, so the number of squares can grow quickly.
             Instantiate(gameObject, Vector2.zero, Quaternion.identity);
         }
+        if ((collision.gameObject.CompareTag("Dasher") || collision.gameObject.CompareTag("RedDasher") || collision.gameObject.CompareTag("BlueDasher")) && logicScript.DupliDasherState == MotionSceneManager.DuplicateDasherState.OnOtherDashers) {
+            Instantiate(gameObject, Vector2.zero, Quaternion.identity);
+        }
       
     }
 
