@@ -54,9 +54,10 @@ public class BallBouncer : MonoBehaviour {
 
         if (logicScript.selfDestroy) {
 
-            // int.Parse throws on empty or non-numeric text, so the field must hold a whole number
-            // before any ball starts.
-            timeToSelfDestroy = int.Parse(logicScript.selfDestroySeconds.text);
+            // Empty or unreadable text keeps the default timeToSelfDestroy; decimals such as "1.5" count.
+            if (float.TryParse(logicScript.selfDestroySeconds.text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float seconds)) {
+                timeToSelfDestroy = seconds;
+            }
             StartCoroutine(SelfDestruct());
             // Clones made by Instantiate also run Start, so each copy reads the settings again and
             // begins its own countdown.

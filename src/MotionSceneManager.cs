@@ -413,8 +413,8 @@ public class MotionSceneManager : MonoBehaviour {
     public void BorderRotation() {
         currentBorder = GameObject.FindGameObjectWithTag("BorderParent");
         borderScr = currentBorder.GetComponent<BordersScript>();
-        // int.Parse throws on empty or non-integer text in the rotation field.
-        int inputValue = int.Parse(borderRotation.text, System.Globalization.CultureInfo.InvariantCulture);
+        // Empty, half-typed (such as "-") or unreadable text in the rotation field counts as 0.
+        int.TryParse(borderRotation.text, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out int inputValue);
         
         if (borderRotateDirection == "right") {
             // Right rotation is a negative z angle, since positive z turns counter-clockwise in

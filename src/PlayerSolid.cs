@@ -78,9 +78,10 @@ leavePlankAfterDestroy = logicScript.leavePlankToggle.isOn;
 
   if (logicScript.selfDestroy ) {
 
-          // int.Parse throws on empty or non-numeric text, and decimals such as "1.5" are
-          // rejected, so the field must hold a whole number.
-          timeToSelfDestroy = int.Parse(logicScript.selfDestroySeconds.text);
+          // Empty or unreadable text keeps the default timeToSelfDestroy; decimals such as "1.5" count.
+          if (float.TryParse(logicScript.selfDestroySeconds.text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float seconds)) {
+              timeToSelfDestroy = seconds;
+          }
         StartCoroutine(SelfDestruct());
            // Marks the timer as started so that Update does not start a second one.
            coroutineCalled = true;
@@ -169,6 +170,11 @@ leavePlankAfterDestroy = logicScript.leavePlankToggle.isOn;
 
         // Starts the timer if self-destroy is turned on after this square has already spawned.
         if (!coroutineCalled && logicScript.selfDestroy == true) {
+            leavePlankAfterDestroy = logicScript.leavePlankToggle.isOn;
+            duplicateBeforeDestroy = logicScript.leaveDuplicateToggle.isOn;
+            if (float.TryParse(logicScript.selfDestroySeconds.text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float seconds)) {
+                timeToSelfDestroy = seconds;
+            }
             StartCoroutine(SelfDestruct());
             coroutineCalled = true;
         }

@@ -310,8 +310,15 @@ public class MotionSceneTests : MotionSceneTest {
             manager.selfDestroyInputChange();
             Assert.Equal(on, manager.selfDestroy);
         }
-        Run(3.1f);
+        GameObject spawnedWithEmptySeconds = Spawn(manager.squareSloid);
+        manager.selfDestroySeconds.text = "1.5";
+        GameObject spawnedWithDecimalSeconds = Spawn(manager.squareSloid);
+        Run(1.6f);
+        Assert.True(spawnedWithDecimalSeconds == null);
+        Assert.True(spawnedWithEmptySeconds != null);
+        Run(1.5f);
         Assert.True(dasher == null);
+        Assert.True(spawnedWithEmptySeconds == null);
     }
 
     [Fact]
