@@ -78,10 +78,6 @@ leavePlankAfterDestroy = logicScript.leavePlankToggle.isOn;
 
   if (logicScript.selfDestroy ) {
 
-          // Empty or unreadable text keeps the default timeToSelfDestroy; decimals such as "1.5" count.
-          if (float.TryParse(logicScript.selfDestroySeconds.text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float seconds)) {
-              timeToSelfDestroy = seconds;
-          }
         StartCoroutine(SelfDestruct());
            // Marks the timer as started so that Update does not start a second one.
            coroutineCalled = true;
@@ -172,9 +168,6 @@ leavePlankAfterDestroy = logicScript.leavePlankToggle.isOn;
         if (!coroutineCalled && logicScript.selfDestroy == true) {
             leavePlankAfterDestroy = logicScript.leavePlankToggle.isOn;
             duplicateBeforeDestroy = logicScript.leaveDuplicateToggle.isOn;
-            if (float.TryParse(logicScript.selfDestroySeconds.text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float seconds)) {
-                timeToSelfDestroy = seconds;
-            }
             StartCoroutine(SelfDestruct());
             coroutineCalled = true;
         }
@@ -270,6 +263,11 @@ private void OnCollisionEnter2D(Collision2D collision) {
 
     IEnumerator SelfDestruct() {
 
+        // The seconds field is read as the timer starts; empty or unreadable text keeps the default
+        // timeToSelfDestroy, and decimals such as "1.5" count.
+        if (float.TryParse(logicScript.selfDestroySeconds.text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float seconds)) {
+            timeToSelfDestroy = seconds;
+        }
         yield return new WaitForSeconds(timeToSelfDestroy);
         if (leavePlankAfterDestroy) { 
             Instantiate(plank, gameObject.transform.position , Quaternion.identity); }
