@@ -237,8 +237,8 @@ private void OnCollisionEnter2D(Collision2D collision) {
         if (collision.gameObject.CompareTag("Border") || collision.gameObject.CompareTag("Dasher") || collision.gameObject.CompareTag("RedDasher") || collision.gameObject.CompareTag("BlueDasher")) {
 
             // Only the first contact point is used for the reflection.
-            Vector2 bruh = collision.contacts[0].normal;
-            direction = Vector3.Reflect(direction, bruh);
+            Vector2 inNormal = collision.contacts[0].normal;
+            direction = Vector3.Reflect(direction, inNormal);
             if (collisionSound != null) {
                 audioSource.clip = collisionSound;
                 audioSource.Play();
