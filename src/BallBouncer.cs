@@ -151,7 +151,7 @@ public class BallBouncer : MonoBehaviour {
 
         if (duplicateBeforeDestroy == true) {
 
-            Instantiate(gameObject, new Vector3(0, 0, 0), Quaternion.identity);
+            Instantiate(gameObject, Vector3.zero, Quaternion.identity);
 
         }
 

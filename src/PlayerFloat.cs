@@ -18,7 +18,7 @@ public class PlayerFloat : MonoBehaviour
 
     public colorSwitch colorVarient = colorSwitch.gradient;
     public LaunchDirection launchDirection = LaunchDirection.up;
-    public Vector3 persoDirection = new Vector3(0, 0, 0);
+    public Vector3 persoDirection = Vector3.zero;
     private SpriteRenderer squareRend;
     
     public bool selfDestroy = false;

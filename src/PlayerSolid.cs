@@ -19,7 +19,7 @@ public GameObject path;
    public colorSwitcher colorVarient;
 
   public  LaunchDirectione launchDirection;
-  public Vector3 persoDirection = new Vector3(0,0,0);
+  public Vector3 persoDirection = Vector3.zero;
 
 
  public PlayerStat playerStat;
@@ -274,7 +274,7 @@ private void OnCollisionEnter2D(Collision2D collision) {
         if (duplicateBeforeDestroy) { 
             // The clone runs Start again, so it reads the toggles afresh and starts its own timer.
             // This can repeat with no end.
-            Instantiate(gameObject, new Vector3(0, 0, 0), Quaternion.identity); }
+            Instantiate(gameObject, Vector3.zero, Quaternion.identity); }
         Destroy(gameObject);
     }
 
